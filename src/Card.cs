@@ -132,8 +132,8 @@ public class Card : MonoBehaviour
                 else if(eNum > cNum)
                 {
                     Debug.Log("Shape & Cast: " + this.name);
-                    // Integer Random.Range excludes its max, so this always yields (CardType)1.
-                    cardType = (CardType)Random.Range(1, 2);
+                    // Integer Random.Range excludes its max, so this yields Shape or Cast.
+                    cardType = (CardType)Random.Range(1, 3);
                 }
                 else
                 {

@@ -251,8 +251,8 @@ public class CardManager : Singleton<CardManager>
         return number;
     }
     /// <summary>
-    /// Adds 0 to 3 and does a Fisher-Yates shuffle. Range(0, n) with ints excludes n, so an item
-    /// never stays in its own slot.
+    /// Adds 0 to 3 and does a Fisher-Yates shuffle. Range(0, n + 1) with ints includes n, so an
+    /// item may stay in its own slot.
     /// </summary>
     private void restockList(List<int> list)
     {
@@ -264,7 +264,7 @@ public class CardManager : Singleton<CardManager>
         while (n > 1)
         {
             n--;
-            int k = Random.Range(0, n);
+            int k = Random.Range(0, n + 1);
             int temp = list[k];
             list[k] = list[n];
             list[n] = temp;

@@ -10,6 +10,7 @@ public class Corroding : StatusEffect
     public override void InitStatusEffect()
     {
         statusEffectValue = 1.25f;
+        effectedEnemy.DamageEnemy(statusEffectValue, DamageStatusType.Corrode);
     }
 
     protected override void UndoStatusEffect()

@@ -16,22 +16,21 @@ public class EnemyManager : Singleton<EnemyManager>
     public float nextSpawnTime = 5f;
     private void SpawnEnemy()
     {
-        // The check is > and not >=, so up to maxEnemies + 1 enemies can exist.
-        if(GameObject.FindGameObjectsWithTag("Enemy").Length > maxEnemies)
+        if(GameObject.FindGameObjectsWithTag("Enemy").Length >= maxEnemies)
         {
             Debug.Log("Max enemies reached");
             return;
         }
         int enemyNumber = 0;
-        // The integer Range(0, 100) gives 0 to 99. With these weights 0 to 35 picks the first type
-        // and 36 to 55 the second; if the weights total under 100, the fallback is index 0.
+        // The integer Range(0, 100) gives 0 to 99. With these weights 0 to 34 picks the first type
+        // and 35 to 54 the second; if the weights total under 100, the fallback is index 0.
         float percentageNumber = Random.Range(0, 100);
         float addedPercentages = 0;
         // check the percentage range for each enemy type
         for (int i = 0; i < enemyPercentages.Length; i++)
         {
             addedPercentages += enemyPercentages[i];
-            if (addedPercentages >= percentageNumber)
+            if (addedPercentages > percentageNumber)
             {
                 enemyNumber = i;
                 break;

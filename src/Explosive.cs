@@ -23,10 +23,12 @@ public class Explosive : Enemy
                 return true;
             case DamageStatusType.Water:
                 return false;
-            // Lightning always explodes, even if already exploding, so a lightning hit during the
-            // blast starts another explosion.
+            // Guarded like fire, so a second lightning hit in the same frame does not blast again.
             case DamageStatusType.Lightning:
-                Explode();
+                if (!exploding)
+                {
+                    Explode();
+                }
                 health = 0;
                 return true;
             case DamageStatusType.Acid:

@@ -21,9 +21,8 @@ public class Point : Shape
         // At most one enemy is hit, whichever collider the query returns first.
         Collider2D overlap = Physics2D.OverlapCircle(new Vector2(mySpellObject.transform.position.x, mySpellObject.transform.position.y), pointSize * uniformScale, layerMask);
         Enemy[] enemys = new Enemy[1];
-        // Unlike the other shapes, an empty hit returns null rather than an empty array, so
-        // callers must check for null.
-        if (overlap == null) return null;
+        // An empty hit returns an empty array, as the other shapes do.
+        if (overlap == null) return new Enemy[0];
         enemys[0] = overlap.GetComponent<Enemy>();
         return enemys;
     }

@@ -106,7 +106,7 @@ public class SpellManager : Singleton<SpellManager>
 
     /// <summary>
     /// Spawns a fully built spell at a position without any cards. Its components come from
-    /// CardManager lookups rather than from the player's picks.
+    /// CardManager lookups rather than from the player's picks, bound to the new spell.
     /// </summary>
     public void SpawnNewSpell(ElementEnum element, ShapeEnum shape, CastEnum cast, Vector3 position)
     {
@@ -115,6 +115,9 @@ public class SpellManager : Singleton<SpellManager>
         newSpell.spell.element = Singleton<CardManager>.instance.GetElementFromType(element);
         newSpell.spell.shape = Singleton<CardManager>.instance.GetShapeFromType(shape);
         newSpell.spell.cast = Singleton<CardManager>.instance.GetCastFromType(cast);
+        newSpell.spell.element.mySpellObject = newSpell;
+        newSpell.spell.shape.mySpellObject = newSpell;
+        newSpell.spell.cast.mySpellObject = newSpell;
         newSpell.name = "Spell: " + newSpell.spell.cast.spellName + " " + newSpell.spell.shape.spellName + " " + newSpell.spell.element.spellName;
         newSpell.spell.shape.ShowShapeOnCursor();
         newSpell.transform.position = position;

@@ -18,8 +18,7 @@ public class Watery : Enemy
                 health -= damage * 2 * damageModifier;
                 return true;
             case DamageStatusType.Acid:
-                // Acid ignores damageModifier here, unlike the other elements.
-                health -= damage;
+                health -= damage * damageModifier;
                 return true;
             case DamageStatusType.COUNT:
                 Debug.LogError("DealtDamage was given COUNT damagestatus enum");
