@@ -166,8 +166,8 @@ public static class Scenes
         cards.cardPrefab.AddComponent<BoxCollider2D>().size = new Vector2(1, 1.4f);
         cards.cardPrefab.layer = LayerMask.NameToLayer("Cards");
         cards.cardPrefab.tag = "Card";
-        cards.letterSprites = "FRAVCBWESGTD".ToCharArray().Select(letter => new Sprite { name = letter.ToString() }).ToArray();
-        cards.numberSprites = "12345678".ToCharArray().Select(number => new Sprite { name = number.ToString() }).ToArray();
+        cards.letterSprites = "FRAVCBWESGTD".ToCharArray().Select(letter => new Sprite { name = "Letters_" + letter }).ToArray();
+        cards.numberSprites = "12345678".ToCharArray().Select(number => new Sprite { name = "Numbers_" + number }).ToArray();
         cards.zoomCard = CardFace(Root("Zoom Card", false));
         cards.zoomCard.transform.localScale = new Vector3(1.5f, 1.5f, 1);
         // Six cards fit between the bounds on a low arc above the bottom of the screen.

@@ -26,8 +26,8 @@ public class CardTests
             float y = 0.5f * Mathf.Sin(Mathf.PI / 9 * (x + 4.5f)) - 4.2f;
             // The card's depth keeps it a little off its target, as Slerp pulls it toward z = 0.
             Assert.True(Vector3.Distance(card.transform.position, new Vector3(x, y, -i / 5f)) < 0.1f, card.name);
-            Assert.Equal((i + 1).ToString(), Part(card, "Number").sprite.name);
-            Assert.Equal("FRAVCBWESGTD"[(int)card.cardType * 4 + card.myCardTypeIndex].ToString(), Part(card, "Letter").sprite.name);
+            Assert.Equal("Numbers_" + (i + 1), Part(card, "Number").sprite.name);
+            Assert.Equal("Letters_" + "FRAVCBWESGTD"[(int)card.cardType * 4 + card.myCardTypeIndex], Part(card, "Letter").sprite.name);
         }
     }
 

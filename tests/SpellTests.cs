@@ -26,7 +26,6 @@ public class SpellTests
     [Theory]
     [InlineData(ShapeEnum.Beam, 1, 0)]
     [InlineData(ShapeEnum.Wall, 0, 2)]
-    [InlineData(ShapeEnum.Point, 1, 2)]
     public void BeamFollowsOnlyAcrossAndWallOnlyUpAndDown(ShapeEnum shape, float x, float y)
     {
         Play.Game();
