@@ -12,7 +12,7 @@ public static class Program
 {
     public static void Main()
     {
-        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
         Engine.Boot(0);
         string line;
@@ -22,7 +22,7 @@ public static class Program
             {
                 Run(line);
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            catch (SystemException)
             {
                 Console.WriteLine("Unknown command: " + line);
             }
