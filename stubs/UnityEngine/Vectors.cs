@@ -49,7 +49,7 @@ namespace UnityEngine
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
-        public float magnitude
+        private float magnitude
         {
             get { return (float)Math.Sqrt(x * x + y * y + z * z); }
         }
