@@ -97,6 +97,7 @@ public class SpellManager : Singleton<SpellManager>
 
         GameObject newSpellObject = Instantiate(shapeCursor, Vector3.zero, this.transform.rotation) as GameObject;
         spellObject = newSpellObject.GetComponent<SpellObject>();
+        spellObject.spell = new Spell();
         newSpellObject.name = "Spell: None None None";
 
         shapeCursor = newSpellObject;

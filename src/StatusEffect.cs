@@ -21,9 +21,13 @@ public abstract class StatusEffect : MonoBehaviour
     protected abstract void ApplyStatusEffect();
     protected abstract void UndoStatusEffect();
 
-    private void Start()
+    private void Awake()
     {
         effectedEnemy = GetComponent<Enemy>();
+    }
+
+    private void Start()
+    {
         effectedEnemy.statusEffects.Add(this);
         // The enemy's statusEffectGameObjects array is indexed by StatusEffectEnum value, so its
         // order must match.

@@ -81,6 +81,18 @@ public class SpellTests
     }
 
     [Fact]
+    public void ASpellCastAfterALingeringStartsFromItsOwnDamage()
+    {
+        Play.Game();
+        Flesh flesh = Play.Place<Flesh>(2, 1);
+        Play.Cast(ElementEnum.Lightning, ShapeEnum.Circle, CastEnum.Lingering, -6, 1);
+        SpellObject spell = Play.Cast(ElementEnum.Lightning, ShapeEnum.Circle, CastEnum.Instant, 2, 1);
+        Assert.Equal(1, spell.spell.damage);
+        Play.Do("wait 1");
+        Assert.Equal(8, flesh.health);
+    }
+
+    [Fact]
     public void TrapWaitsForAnEnemyWhileItsDamageGrowsTo3Times()
     {
         Play.Game();
