@@ -85,7 +85,7 @@ public class Explosive : Enemy
         // effects stay in the world without following this enemy.
         GameObject explosiveExplosionInstance = Instantiate(explosion) as GameObject;
         explosiveExplosionInstance.transform.position = transform.position;
-        for (int i = 0; i < explosiveExplosionInstance.transform.childCount; i++)
+        for (int i = explosiveExplosionInstance.transform.childCount - 1; i >= 0; i--)
         {
             explosiveExplosionInstance.transform.GetChild(i).SetParent(null);
         }

@@ -77,7 +77,7 @@ public class Metal : Enemy
         hasChained = true;
         GameObject metalLightningInstance = Instantiate(lightning) as GameObject;
         metalLightningInstance.transform.position = transform.position;
-        for(int i = 0; i < metalLightningInstance.transform.childCount; i++)
+        for(int i = metalLightningInstance.transform.childCount - 1; i >= 0; i--)
         {
             metalLightningInstance.transform.GetChild(i).SetParent(null);
         }

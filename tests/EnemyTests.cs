@@ -88,12 +88,17 @@ public class EnemyTests
         Explosive explosive = Play.Place<Explosive>(1, 1);
         Flesh near = Play.Place<Flesh>(4, 1);
         Flesh far = Play.Place<Flesh>(7, 1);
+        // A second effect in each prefab, to be let loose like the first.
+        new GameObject("Spark").transform.SetParent(metal.lightning.transform);
+        new GameObject("Smoke").transform.SetParent(explosive.explosion.transform);
         string output = Play.Output(() =>
         {
             Play.Cast(ElementEnum.Lightning, ShapeEnum.Circle, CastEnum.Instant, 0.5f, 1);
             Play.Do("wait 0.1");
         });
         Assert.DoesNotContain("Exception", output);
+        Assert.NotNull(GameObject.Find("Spark"));
+        Assert.NotNull(GameObject.Find("Smoke"));
         Assert.True(explosive == null);
         Assert.Equal(99, Play.Castle.castleHealth);
         Assert.Equal(9, metal.health);
