@@ -16,24 +16,24 @@ public class Card : MonoBehaviour
     /// </summary>
     void UpdateIndexPosition()
     {
-        CardManager o = Singleton<CardManager>.instance;
+        CardManager cardManager = Singleton<CardManager>.instance;
 
         //Caculate new Position
 
         float newX = transform.position.x;
-        if ((o.cards.Count - 1) * o.spacing < (o.rightBound - o.leftBound))  //if cards fit within bounds
+        if ((cardManager.cards.Count - 1) * cardManager.spacing < (cardManager.rightBound - cardManager.leftBound))  //if cards fit within bounds
         {
-            if (o.cards.Count % 2 == 1)     //Odd number of cards on screen
+            if (cardManager.cards.Count % 2 == 1)     //Odd number of cards on screen
             {
                 // With an odd count the middle card sits at x = 0. For example, with 3 cards and
                 // spacing 2 the cards land at -2, 0 and 2.
-                newX = (cardIndex - (o.cards.Count / 2)) * o.spacing;
+                newX = (cardIndex - (cardManager.cards.Count / 2)) * cardManager.spacing;
             }
             else //Even number of cards
             {
                 // With an even count there is no middle card, so the cards shift half a space. For
                 // example, with 4 cards and spacing 2 they land at -3, -1, 1 and 3.
-                newX = (cardIndex - (o.cards.Count / 2) + 0.5f) * o.spacing;          //add an offset to get middle position
+                newX = (cardIndex - (cardManager.cards.Count / 2) + 0.5f) * cardManager.spacing;          //add an offset to get middle position
             }
         }
         else
@@ -41,13 +41,13 @@ public class Card : MonoBehaviour
             // Fallback spacing that fills the bounds exactly. For example, bounds -4..4 with 5
             // cards gives 2, so the cards land at -4, -2, 0, 2 and 4. This branch is only reached
             // when the count is at least 2, so the divisor is never 0.
-            float spacing = (o.rightBound - o.leftBound) / (o.cards.Count - 1);
+            float spacing = (cardManager.rightBound - cardManager.leftBound) / (cardManager.cards.Count - 1);
 
-            newX = o.leftBound + (spacing * cardIndex);
+            newX = cardManager.leftBound + (spacing * cardIndex);
         }
 
         //Calculate Y position with half a sin wave
-        float newY = o.amplitude * Mathf.Sin((Mathf.PI / (o.rightBound - o.leftBound)) * (newX - o.leftBound)) + o.yOffset; // A * sin((pi / (|a| + |b|)) * x + 0) + C, where A is amplitude, x is the X position, and c is Yoffset
+        float newY = cardManager.amplitude * Mathf.Sin((Mathf.PI / (cardManager.rightBound - cardManager.leftBound)) * (newX - cardManager.leftBound)) + cardManager.yOffset; // A * sin((pi / (|a| + |b|)) * x + 0) + C, where A is amplitude, x is the X position, and c is Yoffset
 
 
         // newY equals yOffset at either bound and peaks at amplitude + yOffset halfway between

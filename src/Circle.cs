@@ -3,9 +3,9 @@ using UnityEngine;
 public class Circle : Shape
 {
     /// <summary>
-    /// Base radius. The hit radius is V + uniformScale, e.g. 0.7 + 0.5 = 1.2.
+    /// Base radius. The hit radius is baseRadius + uniformScale, e.g. 0.7 + 0.5 = 1.2.
     /// </summary>
-    private const float V = 0.7f;
+    private const float baseRadius = 0.7f;
 
     public Circle(int mySpellTypeValue, SpellObject spellObject) : base(mySpellTypeValue, spellObject)
     { }
@@ -13,13 +13,13 @@ public class Circle : Shape
     public override Enemy[] DetectObjectsInsideShape()
     {
         Vector3 center = mySpellObject.transform.position;
-        Debug.DrawLine(center, new Vector3(center.x + V + uniformScale, center.y, center.z), Color.red);
-        Debug.DrawLine(center, new Vector3(center.x - V - uniformScale, center.y, center.z), Color.red);
-        Debug.DrawLine(center, new Vector3(center.x, center.y + V + uniformScale, center.z), Color.red);
-        Debug.DrawLine(center, new Vector3(center.x, center.y - V - uniformScale, center.z), Color.red);
+        Debug.DrawLine(center, new Vector3(center.x + baseRadius + uniformScale, center.y, center.z), Color.red);
+        Debug.DrawLine(center, new Vector3(center.x - baseRadius - uniformScale, center.y, center.z), Color.red);
+        Debug.DrawLine(center, new Vector3(center.x, center.y + baseRadius + uniformScale, center.z), Color.red);
+        Debug.DrawLine(center, new Vector3(center.x, center.y - baseRadius - uniformScale, center.z), Color.red);
         
         // The hits are returned in the order the physics query gives them.
-        Collider2D[] overlap = Physics2D.OverlapCircleAll(new Vector2(mySpellObject.transform.position.x, mySpellObject.transform.position.y), V + uniformScale, layerMask);
+        Collider2D[] overlap = Physics2D.OverlapCircleAll(new Vector2(mySpellObject.transform.position.x, mySpellObject.transform.position.y), baseRadius + uniformScale, layerMask);
         Enemy[] enemys = new Enemy[overlap.Length];
         for (int i = 0; i < overlap.Length; i++)
             enemys[i] = overlap[i].GetComponent<Enemy>();
@@ -32,10 +32,10 @@ public class Circle : Shape
         Singleton<SpellManager>.instance.shapeCursor.transform.position = mouseWorldPos;
 
         Vector3 center = mySpellObject.transform.position;
-        Debug.DrawLine(center, new Vector3(center.x + V + uniformScale, center.y, center.z), Color.red);
-        Debug.DrawLine(center, new Vector3(center.x - V - uniformScale, center.y, center.z), Color.red);
-        Debug.DrawLine(center, new Vector3(center.x, center.y + V + uniformScale, center.z), Color.red);
-        Debug.DrawLine(center, new Vector3(center.x, center.y - V - uniformScale, center.z), Color.red);
+        Debug.DrawLine(center, new Vector3(center.x + baseRadius + uniformScale, center.y, center.z), Color.red);
+        Debug.DrawLine(center, new Vector3(center.x - baseRadius - uniformScale, center.y, center.z), Color.red);
+        Debug.DrawLine(center, new Vector3(center.x, center.y + baseRadius + uniformScale, center.z), Color.red);
+        Debug.DrawLine(center, new Vector3(center.x, center.y - baseRadius - uniformScale, center.z), Color.red);
     }
 
     public override void SetName()

@@ -37,8 +37,8 @@ public class EnemyManager : Singleton<EnemyManager>
             }
         }
         // spawn enemy
-        Vector2 v = new Vector2(Random.Range(-5f, 5f), 5f + Random.Range(-0.5f, 0.5f));
-        GameObject enemyInstance = Instantiate(enemyPrefab[enemyNumber], v, transform.rotation) as GameObject;
+        Vector2 spawnPosition = new Vector2(Random.Range(-5f, 5f), 5f + Random.Range(-0.5f, 0.5f));
+        GameObject enemyInstance = Instantiate(enemyPrefab[enemyNumber], spawnPosition, transform.rotation) as GameObject;
     }
     void Start()
     {

@@ -102,9 +102,9 @@ public class SpellObject : MonoBehaviour
                 ParticleSystem.TrailModule ptm = ps[i].trails;
 
                 Color c = Singleton<SpellManager>.instance.particleEffectColors[spell.element.mySpellTypeValue];
-                ParticleSystem.MinMaxGradient x = new ParticleSystem.MinMaxGradient(c);
+                ParticleSystem.MinMaxGradient trailGradient = new ParticleSystem.MinMaxGradient(c);
 
-                ptm.colorOverLifetime = x;
+                ptm.colorOverLifetime = trailGradient;
             }
 
             justActivated = true;
