@@ -59,7 +59,7 @@ public class Card : MonoBehaviour
         transform.position = Vector3.Slerp(transform.position, newPos, moveSpeed * Time.deltaTime);  //Lerp card to target
         // Depth comes from the index, so higher indices sit nearer the camera. For example, index
         // 5 gives z = -1.
-        transform.position = new Vector3(transform.position.x, transform.position.y, (float)-cardIndex / 5f);
+        transform.position = new Vector3(transform.position.x, transform.position.y, -cardIndex / 5f);
     }
 
     void UpdateIndexRotation()

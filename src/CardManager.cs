@@ -198,7 +198,7 @@ public class CardManager : Singleton<CardManager>
         {
             return;
         }
-        GameObject tempCard = Instantiate(cardPrefab, Vector3.zero, transform.rotation, transform) as GameObject;
+        GameObject tempCard = Instantiate(cardPrefab, Vector3.zero, transform.rotation, transform);
         // New cards start below the screen at y = -8.
         tempCard.transform.position = new Vector3(0, -8, 0);
         cards.Add(tempCard.GetComponent<Card>());
@@ -312,7 +312,7 @@ public class CardManager : Singleton<CardManager>
         // Get mouse position
         Vector3 cursorScreenPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, -Camera.main.transform.position.z);
         // Cast a small circle at the cursor
-        RaycastHit2D hit = Physics2D.CircleCast((Vector2)Camera.main.ScreenToWorldPoint(cursorScreenPos), 0.05f, Vector3.forward, 0, cardMask);
+        RaycastHit2D hit = Physics2D.CircleCast(Camera.main.ScreenToWorldPoint(cursorScreenPos), 0.05f, Vector3.forward, 0, cardMask);
         // No hit, do not display zoom card
         if (hit.collider == null)
         {
@@ -324,24 +324,23 @@ public class CardManager : Singleton<CardManager>
         {
             // Display it above by 1.5 units on its up vector
             GameObject card = hit.collider.gameObject;
-            GameObject temp = zoomCard;
-            temp.transform.position = card.transform.position + (temp.transform.up * 1.5f);
-            temp.transform.rotation = card.transform.rotation;
-            temp.GetComponent<SpriteRenderer>().sprite = card.GetComponent<SpriteRenderer>().sprite;
-            temp.GetComponent<SpriteRenderer>().color = card.GetComponent<SpriteRenderer>().color;
-            temp.transform.Find("Icon").GetComponent<SpriteRenderer>().sprite = card.transform.Find("Icon").GetComponent<SpriteRenderer>().sprite;
-            temp.transform.Find("Icon").GetComponent<SpriteRenderer>().color = card.transform.Find("Icon").GetComponent<SpriteRenderer>().color;
-            temp.transform.Find("Number").GetComponent<SpriteRenderer>().sprite = card.transform.Find("Number").GetComponent<SpriteRenderer>().sprite;
-            temp.transform.Find("Number").GetComponent<SpriteRenderer>().color = card.transform.Find("Number").GetComponent<SpriteRenderer>().color;
-            temp.transform.Find("Letter").GetComponent<SpriteRenderer>().sprite = card.transform.Find("Letter").GetComponent<SpriteRenderer>().sprite;
-            temp.transform.Find("Letter").GetComponent<SpriteRenderer>().color = card.transform.Find("Letter").GetComponent<SpriteRenderer>().color;
+            zoomCard.transform.position = card.transform.position + (zoomCard.transform.up * 1.5f);
+            zoomCard.transform.rotation = card.transform.rotation;
+            zoomCard.GetComponent<SpriteRenderer>().sprite = card.GetComponent<SpriteRenderer>().sprite;
+            zoomCard.GetComponent<SpriteRenderer>().color = card.GetComponent<SpriteRenderer>().color;
+            zoomCard.transform.Find("Icon").GetComponent<SpriteRenderer>().sprite = card.transform.Find("Icon").GetComponent<SpriteRenderer>().sprite;
+            zoomCard.transform.Find("Icon").GetComponent<SpriteRenderer>().color = card.transform.Find("Icon").GetComponent<SpriteRenderer>().color;
+            zoomCard.transform.Find("Number").GetComponent<SpriteRenderer>().sprite = card.transform.Find("Number").GetComponent<SpriteRenderer>().sprite;
+            zoomCard.transform.Find("Number").GetComponent<SpriteRenderer>().color = card.transform.Find("Number").GetComponent<SpriteRenderer>().color;
+            zoomCard.transform.Find("Letter").GetComponent<SpriteRenderer>().sprite = card.transform.Find("Letter").GetComponent<SpriteRenderer>().sprite;
+            zoomCard.transform.Find("Letter").GetComponent<SpriteRenderer>().color = card.transform.Find("Letter").GetComponent<SpriteRenderer>().color;
             // Get rid of card's renderers
             card.GetComponent<SpriteRenderer>().enabled = false;
             card.transform.Find("Icon").GetComponent<SpriteRenderer>().enabled = false;
             card.transform.Find("Number").GetComponent<SpriteRenderer>().enabled = false;
             card.transform.Find("Letter").GetComponent<SpriteRenderer>().enabled = false;
             // Set zoomed card on display
-            temp.SetActive(true);
+            zoomCard.SetActive(true);
             // Possibly select on click
             if (Input.GetMouseButtonDown(0))
             {

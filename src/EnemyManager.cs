@@ -38,7 +38,7 @@ public class EnemyManager : Singleton<EnemyManager>
         }
         // spawn enemy
         Vector2 spawnPosition = new Vector2(Random.Range(-5f, 5f), 5f + Random.Range(-0.5f, 0.5f));
-        GameObject enemyInstance = Instantiate(enemyPrefab[enemyNumber], spawnPosition, transform.rotation) as GameObject;
+        Instantiate(enemyPrefab[enemyNumber], spawnPosition, transform.rotation);
     }
     void Start()
     {

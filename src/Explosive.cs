@@ -83,7 +83,7 @@ public class Explosive : Enemy
         exploding = true;
         // The explosion prefab's children are unparented and the empty root destroyed, so the
         // effects stay in the world without following this enemy.
-        GameObject explosiveExplosionInstance = Instantiate(explosion) as GameObject;
+        GameObject explosiveExplosionInstance = Instantiate(explosion);
         explosiveExplosionInstance.transform.position = transform.position;
         for (int i = explosiveExplosionInstance.transform.childCount - 1; i >= 0; i--)
         {

@@ -75,7 +75,7 @@ public class Metal : Enemy
     private void chainLightning()
     {
         hasChained = true;
-        GameObject metalLightningInstance = Instantiate(lightning) as GameObject;
+        GameObject metalLightningInstance = Instantiate(lightning);
         metalLightningInstance.transform.position = transform.position;
         for(int i = metalLightningInstance.transform.childCount - 1; i >= 0; i--)
         {

@@ -65,7 +65,7 @@ public class SpellManager : Singleton<SpellManager>
         if (spellObject.spell.shape != null) spellObject.spell.shape.ClearDisplay();
         Singleton<CardManager>.instance.ColorAllCardsOfType(Color.white);
 
-        GameObject newSpellObject = Instantiate(shapeCursor, Vector3.zero, this.transform.rotation) as GameObject;
+        GameObject newSpellObject = Instantiate(shapeCursor, Vector3.zero, this.transform.rotation);
         spellObject = newSpellObject.GetComponent<SpellObject>();
         newSpellObject.name = "Spell: None None None";
 
@@ -95,7 +95,7 @@ public class SpellManager : Singleton<SpellManager>
         spellObject.spellActivated = true;
         shapeCursor.name = "Spell: " + spellObject.spell.cast.spellName + " " + spellObject.spell.shape.spellName + " " + spellObject.spell.element.spellName;
 
-        GameObject newSpellObject = Instantiate(shapeCursor, Vector3.zero, this.transform.rotation) as GameObject;
+        GameObject newSpellObject = Instantiate(shapeCursor, Vector3.zero, this.transform.rotation);
         spellObject = newSpellObject.GetComponent<SpellObject>();
         spellObject.spell = new Spell();
         newSpellObject.name = "Spell: None None None";
@@ -111,7 +111,7 @@ public class SpellManager : Singleton<SpellManager>
     /// </summary>
     public void SpawnNewSpell(ElementEnum element, ShapeEnum shape, CastEnum cast, Vector3 position)
     {
-        SpellObject newSpell = Instantiate(spellObject, position, this.transform.rotation) as SpellObject;
+        SpellObject newSpell = Instantiate(spellObject, position, this.transform.rotation);
         newSpell.spell = new Spell();
         newSpell.spell.element = Singleton<CardManager>.instance.GetElementFromType(element);
         newSpell.spell.shape = Singleton<CardManager>.instance.GetShapeFromType(shape);
