@@ -52,11 +52,11 @@ public abstract class Enemy : MonoBehaviour
 
         // The status holder must have at least four children, one slot per status effect. Each
         // slot is added and then hidden.
-        for(int i = 0; i < 4; i++)
+        for(int i = 0; i < (int)StatusEffectEnum.COUNT; i++)
         {
             statusEffectGameObjects.Add(statusEffectHolder.transform.GetChild(i).gameObject);
         }
-        for(int i = 0; i < 4; i++)
+        for(int i = 0; i < (int)StatusEffectEnum.COUNT; i++)
         {
             statusEffectGameObjects[i].SetActive(false);
         }
@@ -244,9 +244,9 @@ public abstract class Enemy : MonoBehaviour
 
     public void DamageEnemy(float damage, DamageStatusType type)
     {
-        // Damage types above 3 go to DealtDamage and 0-3 go to DealtStatus. Either way the bar,
-        // flash and sound update only when the call returns true.
-        if ((int)type > 3)
+        // Damage types after Shock go to DealtDamage and Burn to Shock go to DealtStatus. Either
+        // way the bar, flash and sound update only when the call returns true.
+        if (type > DamageStatusType.Shock)
         {
             if (DealtDamage(damage, type))
             {
