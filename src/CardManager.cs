@@ -394,8 +394,8 @@ public class CardManager : Singleton<CardManager>
                 Debug.Log("Pressed: " + keyCode.ToString());
                 // Determine card type
                 int hotkeyValue = hotkeys[keyCode];
-                // For example value 31 gives (3 / 10... no; 31 / 10) - 1 = 2 as the type and 31 %
-                // 10 = 1 as the index within it.
+                // For example value 31 gives 31 / 10 - 1 = 2 as the type and 31 % 10 = 1 as the
+                // index within it.
                 CardType hotkeyCardType = (CardType)((hotkeyValue / 10) - 1);
                 hotkeyValue = hotkeyValue % 10;
                 // Attempt to select card

@@ -55,7 +55,7 @@ public class MenuManager : MonoBehaviour
         menuState = MenuState.MainMenu;
 
         // The target is the screen-space projection of world point (0, -1, 0). The screens are
-        // moved in those screen units, so they are presumably screen-space UI.
+        // moved in those screen units, so they are screen-space UI.
         targetPosition = Camera.main.WorldToScreenPoint(new Vector3(0, -1, 0));
         // The rest positions are read from the scene at startup and overwrite any values set in
         // the Inspector.
