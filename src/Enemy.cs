@@ -39,7 +39,7 @@ public abstract class Enemy : MonoBehaviour
     public float damageModifier = 1;
     private GameObject castleWall;
 
-    void Start()
+    void Awake()
     {
         // The health bar lives on the UI canvas under "Enemy Heal The Bars", not on the enemy
         // itself.

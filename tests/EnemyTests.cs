@@ -54,6 +54,16 @@ public class EnemyTests
         Assert.Equal(Color.white, flesh.GetComponent<SpriteRenderer>().color);
     }
 
+    [Fact]
+    public void AnEnemyHitBeforeItsFirstFrameShowsTheHitOnItsBar()
+    {
+        Play.Game();
+        Enemy enemy = Object.Instantiate(Play.Enemies.enemyPrefab[(int)EnemyType.Flesh], new Vector3(0, 5, 0), Quaternion.identity).GetComponent<Enemy>();
+        enemy.DamageEnemy(1, DamageStatusType.Fire);
+        Assert.Equal(8, enemy.health);
+        Assert.Equal(8, enemy.enemyUI.GetComponentInChildren<Slider>().value);
+    }
+
     /// <summary>
     /// Health after one point of fire, water, lightning and acid on a corroded enemy at 9.5.
     /// </summary>
